@@ -12,7 +12,7 @@ public class RotayObject : MonoBehaviour
     public GameObject tagetdich;
     public Color c1 = Color.yellow;
     public Color c2 = Color.red;
-    public int lengthOfLineRenderer = 200;
+    public int lengthOfLineRenderer = 2;
     // Use this for initialization
     void Start()
     {
@@ -30,8 +30,6 @@ public class RotayObject : MonoBehaviour
     {
         rotay.transform.Rotate(new Vector3(0, 0, speedroty * Time.deltaTime));
         var lineRenderer = GetComponent<LineRenderer>();
-        // Only the first two points are filled; the rest stay at the origin, so any count above 2
-        // draws extra segments to the origin.
         var points = new Vector3[lengthOfLineRenderer];
         points[0] = tagetdich.transform.position;
         points[1] = taget.transform.position;
