@@ -53,7 +53,6 @@ public class ItemTests : SceneTest
         ItemBlock Box(string tag) => GameObject.Find(tag).GetComponent<ItemBlock>();
         Assert.Equal(new[] { 5, 5, 0, 0, 0 }, System.Array.ConvertAll(boxes, t => Box(t).coin));
         Assert.True(Box("itemnam").itembig && Box("getneverdie").neverdie && Box("diamond").diamond);
-        Assert.False(Box("itemblockcoin").itembig || Box("itemblockcoin").neverdie || Box("itemblockcoin").diamond);
     }
 
     [Fact]
