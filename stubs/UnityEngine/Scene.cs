@@ -11,6 +11,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> destroying = new List<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        // Lets a time reached by adding frame steps count as reached despite float rounding.
+        const float Tolerance = 0.0001f;
 
         /// <summary>A GameObject made to be copied: it stays out of the scene.</summary>
         public static GameObject Prefab(string name)
@@ -21,7 +23,7 @@ namespace UnityEngine
         /// <summary>Runs frames of Time.deltaTime for the given seconds.</summary>
         public static void Run(float seconds)
         {
-            for (float end = Time.time + seconds - 0.0001f; Time.time < end;)
+            for (float end = Time.time + seconds - Tolerance; Time.time < end;)
             {
                 Step();
             }
@@ -42,7 +44,7 @@ namespace UnityEngine
             foreach (var mb in Scripts()) if (mb.started) mb.Call("Update");
             foreach (var invoke in invokes.ToArray())
             {
-                if (invoke.time <= Time.time + 0.0001f)
+                if (Due(invoke.time))
                 {
                     invokes.Remove(invoke);
                     if (invoke.owner) invoke.owner.Call(invoke.method);
@@ -50,7 +52,7 @@ namespace UnityEngine
             }
             foreach (var co in coroutines.ToArray())
             {
-                if (co.time <= Time.time + 0.0001f)
+                if (Due(co.time))
                 {
                     coroutines.Remove(co);
                     Resume(co);
@@ -59,6 +61,8 @@ namespace UnityEngine
             foreach (var obj in destroying.ToArray()) Remove(obj);
             destroying.Clear();
         }
+
+        static bool Due(float time) => time <= Time.time + Tolerance;
 
         static List<MonoBehaviour> Scripts()
         {
