@@ -40,7 +40,7 @@ public class Childrotay : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-
+            collision.gameObject.transform.parent = null;
         }
     }
 }

@@ -78,4 +78,11 @@ public class UpDownLefRight : MonoBehaviour
             }
         }
     }
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag == "Player")
+        {
+            collision.gameObject.transform.parent = null;
+        }
+    }
 }

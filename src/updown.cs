@@ -56,7 +56,7 @@ public class Updown : MonoBehaviour {
     {
         if (collision.gameObject.tag == "Player")
         {
-            
+            collision.gameObject.transform.parent = null;
         }
     }
 }

@@ -24,7 +24,7 @@ public abstract class SceneTest
         return obj;
     }
 
-    /// <summary>A player hitting the platform from below is pushed down; one landing on it rides.</summary>
+    /// <summary>A player hitting the platform from below is pushed down; one landing on it rides until it leaves.</summary>
     protected static void AssertRides(GameObject platform)
     {
         Player.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 5);
@@ -36,5 +36,7 @@ public abstract class SceneTest
         Player.transform.position = platform.transform.position + new Vector3(0, 0.6f, 0);
         platform.SendMessage("OnCollisionEnter2D", new Collision2D(Player));
         Assert.Same(platform.transform, Player.transform.parent);
+        platform.SendMessage("OnCollisionExit2D", new Collision2D(Player));
+        Assert.Null(Player.transform.parent);
     }
 }
