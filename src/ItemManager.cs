@@ -145,7 +145,7 @@ public class ItemManager : MonoBehaviour
     }
     public void GetCoin(Vector3 poition)
     {
-        GameObject block = Instantiate(coin, new Vector2(poition.x, poition.y + 0.3f), transform.rotation) as GameObject;
+        GameObject block = Instantiate(coin, new Vector2(poition.x, poition.y + 0.3f), transform.rotation);
         StartCoroutine(UpBlock(block));
     }
     /// <summary>
@@ -162,12 +162,12 @@ public class ItemManager : MonoBehaviour
     public void Getitemnam(Vector3 poition)
     {
         GameObject itemget = isbigmushroom ? namred : itemnam;
-        GameObject block = Instantiate(itemget, poition, transform.rotation) as GameObject;
+        GameObject block = Instantiate(itemget, poition, transform.rotation);
         StartCoroutine(ShowItemnam(block));
     }
     public void GetitemNẻverdie(Vector3 poition)
     {
-        GameObject block = Instantiate(neverdieoj, poition, transform.rotation) as GameObject;
+        GameObject block = Instantiate(neverdieoj, poition, transform.rotation);
         StartCoroutine(ShowItemNeverDie(block));
     }
     IEnumerator ShowItemnam(GameObject item)
@@ -247,7 +247,7 @@ public class ItemManager : MonoBehaviour
     }
     public IEnumerator Getdiamond(Vector3 position)
     {
-        GameObject item = Instantiate(getdiamond, position, transform.rotation) as GameObject;
+        GameObject item = Instantiate(getdiamond, position, transform.rotation);
         // Rises at most 30 × 0.03 = 0.9 units over about 0.6 seconds, and stops early if the item
         // is destroyed.
         for (int i = 0; i < 30; i++)
@@ -278,7 +278,7 @@ public class ItemManager : MonoBehaviour
         // Holds 30 effect objects; each one is hidden again 0.9 seconds after use.
         for (int i = 0; i < 30; i++)
         {
-            effct.Add(Instantiate(effctcoin, transform.position, Quaternion.identity) as GameObject);
+            effct.Add(Instantiate(effctcoin, transform.position, Quaternion.identity));
 
         }
         for (int i = 0; i < effct.Count; i++)
